@@ -50,7 +50,7 @@ namespace BrowserHelper
 			}
 
             //垂直对齐
-			if(this.Style.Contains(StyleType.text_align))
+			if(this.Style.Contains(StyleType.text_valign))
 			{
 				format.LineAlignment = this.Style.text_valign;
 			}

@@ -237,10 +237,9 @@ namespace BrowserHelper
                                 p.Style.Add("width:" + (this.Style.width - this.Style.padding_left - this.Style.padding_right));
                                 autoHeight = p.AutoHeight();
 
-                                // The rectangle height is autoHeight plus the item's top and
-                                // bottom padding. Inside DrawBorderBg it is rebuilt using the
-                                // list's padding instead.
-                                DrawBorderBg(g, pens, td, autoHeight + td.Style.padding_top + td.Style.padding_bottom);
+                                // DrawBorderBg takes the measured height alone and adds the
+                                // list's top and bottom padding to it.
+                                DrawBorderBg(g, pens, td, autoHeight);
 
                                 p.Draw(g);
                                 if (!String.IsNullOrEmpty(td.Style.list_style_text))
