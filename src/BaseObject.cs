@@ -27,22 +27,22 @@ namespace BrowserHelper
             {
                 // A field whose declared type implements ICloneable gets a clone of its value; any
                 // other field gets the same value, so reference-type fields end up shared with the
-                // source. A null value in a cloneable field throws on the Clone call.
+                // source. A null value stays null.
                 Type ts = fi.FieldType.GetInterface("ICloneable", true);
                 if (ts != null)
                 {
                     ICloneable obj1 = (ICloneable)fi.GetValue(this);
-                    fis[i].SetValue(obj2, obj1.Clone());
+                    fis[i].SetValue(obj2, obj1 == null ? null : obj1.Clone());
                 }
                 else
                     fis[i].SetValue(obj2, fi.GetValue(this));
 
-                // Enumerable fields get a second pass over the value already assigned above.
-                // Because string implements both ICloneable and IEnumerable, a string field is
-                // handled here too, but it matches neither IList nor IDictionary, so nothing more
-                // happens to it.
+                // Enumerable fields that are not null get a second pass over the value already
+                // assigned above. Because string implements both ICloneable and IEnumerable, a string
+                // field is handled here too, but it matches neither IList nor IDictionary, so nothing
+                // more happens to it.
                 ts = fi.FieldType.GetInterface("IEnumerable", true);
-                if (ts != null)
+                if (ts != null && fi.GetValue(this) != null)
                 {
                     IEnumerable obj1 = (IEnumerable)fi.GetValue(this);
 
@@ -56,12 +56,19 @@ namespace BrowserHelper
                     {
                         // Elements are written into the collection that the first pass stored in
                         // the copy. If that was a cloned list, the writes replace its items in
-                        // place; if it was the shared original, the original's items are replaced.
-                        // A null element throws on GetType.
+                        // place; if it was the shared original, the copy first gets a new list of
+                        // the same type holding the same items. A null element stays null.
                         IList list = (IList)fis[i].GetValue(obj2);
+                        if (Object.ReferenceEquals(list, obj1))
+                        {
+                            list = (IList)Activator.CreateInstance(obj1.GetType());
+                            foreach (Object obj in obj1)
+                                list.Add(obj);
+                            fis[i].SetValue(obj2, list);
+                        }
                         foreach (Object obj in obj1)
                         {
-                            ts = obj.GetType().GetInterface("ICloneable", true);
+                            ts = obj == null ? null : obj.GetType().GetInterface("ICloneable", true);
                             if (ts != null)
                             {
                                 ICloneable obj3 = (ICloneable)obj;
@@ -78,14 +85,22 @@ namespace BrowserHelper
                     else if (fd != null)
                     {
                         // Only cloneable values are replaced, keyed by the source key. Keys are
-                        // never cloned, and a null value throws on GetType. Enumerating a generic
-                        // dictionary yields KeyValuePair rather than DictionaryEntry, so the cast
-                        // in the loop fails for those.
+                        // never cloned, and a null value stays null. A shared original is first
+                        // copied into a new dictionary of the same type, as for lists. The source
+                        // is walked as an IDictionary, so a generic dictionary yields
+                        // DictionaryEntry too.
                         IDictionary dtc = (IDictionary)fis[i].GetValue(obj2);
-                        cnt = 0;
-                        foreach (DictionaryEntry obj in obj1)
+                        if (Object.ReferenceEquals(dtc, obj1))
                         {
-                            ts = obj.Value.GetType().GetInterface("ICloneable", true);
+                            dtc = (IDictionary)Activator.CreateInstance(obj1.GetType());
+                            foreach (DictionaryEntry obj in (IDictionary)obj1)
+                                dtc.Add(obj.Key, obj.Value);
+                            fis[i].SetValue(obj2, dtc);
+                        }
+                        cnt = 0;
+                        foreach (DictionaryEntry obj in (IDictionary)obj1)
+                        {
+                            ts = obj.Value == null ? null : obj.Value.GetType().GetInterface("ICloneable", true);
                             if (ts != null)
                             {
                                 ICloneable obj3 = (ICloneable)obj.Value;
@@ -355,16 +370,16 @@ namespace BrowserHelper
         public static System.Xml.XmlNode GetRootNode(System.Xml.XmlDocument xdoc, string name)
         {
             System.Xml.XmlNode rtn = null;
-            // Every child of the document must match name, or an exception is thrown. An XML
-            // declaration or a comment before the root element has a different name, so either one
-            // causes the throw. With no children at all, null is returned.
+            // The root element must match name, or an exception is thrown. An XML declaration, a
+            // comment or any other node that is not an element is passed over. With no children
+            // at all, null is returned.
             foreach (System.Xml.XmlNode root in xdoc.ChildNodes)
             {
                 if (root.Name.ToLower().Trim() == name)
                 {
                     rtn = root;
                 }
-                else
+                else if (root.NodeType == System.Xml.XmlNodeType.Element)
                     throw new Exception ("找不到根节点" + name +"，请检查语法！");
             }
             return rtn;

@@ -100,6 +100,9 @@ namespace BrowserHelper
 
 				g.DrawString(string.Format(pageno.InnerText, _pageIndex, _pages), font, oBrush, rectangle, format);
 			}			
+			font.Dispose();
+			oBrush.Dispose();
+			format.Dispose();
 			// Always false, whatever was drawn.
 			return false;
 		}

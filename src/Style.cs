@@ -13,7 +13,7 @@ namespace BrowserHelper
     {
         /// <summary>
         /// Raw values as strings, keyed by StyleType. A public field, so that BaseObject.Clone
-        /// copies it deeply; a null value is never stored, since Clone throws on one.
+        /// copies it deeply; a null value is never stored, as null removes the key.
         /// </summary>
         public Hashtable Values = new Hashtable();
 

@@ -237,9 +237,9 @@ namespace BrowserHelper
                                 p.Style.Add("width:" + (this.Style.width - this.Style.padding_left - this.Style.padding_right));
                                 autoHeight = p.AutoHeight();
 
-                                // DrawBorderBg takes the measured height alone and adds the
-                                // list's top and bottom padding to it.
-                                DrawBorderBg(g, pens, td, autoHeight);
+                                // The rectangle height is autoHeight plus the item's top and
+                                // bottom padding, the same height that the item advances by.
+                                DrawBorderBg(g, pens, td, autoHeight + td.Style.padding_top + td.Style.padding_bottom);
 
                                 p.Draw(g);
                                 if (!String.IsNullOrEmpty(td.Style.list_style_text))
@@ -302,6 +302,7 @@ namespace BrowserHelper
             }
             x = x + td.X;
             y = y + td.Y;
+            tmp.Dispose();
 
             if (getWidth) return width;
 
@@ -311,18 +312,20 @@ namespace BrowserHelper
         private void DrawBorderBg(Graphics g, SWDraw.Pens pens, Element td, float autoHeight)
         {
             this.SetPens(pens, td);
-            // A positive autoHeight replaces the region height with the measured content height
-            // plus the list's vertical padding. Zero or less uses the element's own region.
+            Brush brush = new SolidBrush(td.Style.background_color);
+            // A positive autoHeight replaces the region height; the caller has already added the
+            // padding to it. Zero or less uses the element's own region.
             if (autoHeight > 0)
             {
                 RectangleF tmpReg = td.OriginalRegion;
-                tmpReg = new RectangleF(tmpReg.X, tmpReg.Y, tmpReg.Width, autoHeight + Style.padding_top + Style.padding_bottom);
-                SWDraw.Table.TD(g, pens, tmpReg, new SolidBrush(td.Style.background_color));
+                tmpReg = new RectangleF(tmpReg.X, tmpReg.Y, tmpReg.Width, autoHeight);
+                SWDraw.Table.TD(g, pens, tmpReg, brush);
             }
             else
             {
-                SWDraw.Table.TD(g, pens, td.OriginalRegion, new SolidBrush(td.Style.background_color));
+                SWDraw.Table.TD(g, pens, td.OriginalRegion, brush);
             }
+            brush.Dispose();
 
         }
         /// <summary>

@@ -135,15 +135,19 @@ namespace BrowserHelper.Tests
         [Fact]
         public void ParagraphItemBackgroundEndsWhereTheNextItemBegins()
         {
-            Bitmap bmp = DrawList("<ul rep=\"v\" style=\"width:200;border:1;padding:2mm\">"
-                + "<li format=\"p\" style=\"background-color:gold\">First</li><li format=\"p\">Second</li></ul>");
-            // Down the right padding: gold, then the line between the items, and no gold after it.
-            int y = 10;
-            while (!Gold(bmp.GetPixel(200, y)))
-                y++;
-            while (!Dark(bmp.GetPixel(200, y)))
-                y++;
-            Assert.Equal(0, Count(bmp, 200, y, 200, 299, Gold));
+            // The item takes the list's padding, or sets its own.
+            foreach (string padding in new string[] { "", ";padding:0" })
+            {
+                Bitmap bmp = DrawList("<ul rep=\"v\" style=\"width:200;border:1;padding:2mm\">"
+                    + "<li format=\"p\" style=\"background-color:gold" + padding + "\">First</li><li format=\"p\">Second</li></ul>");
+                // Down the right edge: gold, then the line between the items, and no gold after it.
+                int y = 10;
+                while (!Gold(bmp.GetPixel(200, y)))
+                    y++;
+                while (!Dark(bmp.GetPixel(200, y)))
+                    y++;
+                Assert.Equal(0, Count(bmp, 200, y, 200, 299, Gold));
+            }
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Xml;
 using BrowserHelper;
@@ -13,6 +14,10 @@ namespace BrowserHelper.Tests
         {
             public Style[] Styles;
             public Hashtable Table;
+            public List<Style> List;
+            public Dictionary<string, Style> Map;
+            public string Name;
+            public List<string> Names;
         }
 
         static XmlNode Node(string xml)
@@ -35,7 +40,19 @@ namespace BrowserHelper.Tests
             holder.Styles = new Style[] { parent.Style };
             holder.Table = new Hashtable();
             holder.Table["k"] = parent.Style;
+            holder.Table["n"] = null;
+            // Generic collections, null elements and null fields are copied too.
+            holder.List = new List<Style> { parent.Style, null };
+            holder.Map = new Dictionary<string, Style> { { "k", parent.Style } };
             Holder copy = (Holder)holder.Clone();
+            Assert.NotSame(holder.List, copy.List);
+            Assert.Same(parent.Style, holder.List[0]);
+            Assert.NotSame(parent.Style, copy.List[0]);
+            Assert.Null(copy.List[1]);
+            Assert.Same(parent.Style, holder.Map["k"]);
+            Assert.NotSame(parent.Style, copy.Map["k"]);
+            Assert.Null(copy.Name);
+            Assert.Null(copy.Names);
             ((Style)copy.Table["k"]).Add("color:green");
             copy.Styles[0].Add("width:1cm");
             Assert.NotSame(holder.Styles, copy.Styles);

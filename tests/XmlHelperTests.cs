@@ -40,7 +40,8 @@ namespace BrowserHelper.Tests
         {
             XmlNode root = XmlHelper.GetRootNode(Doc("<page><ul>a</ul><pageno/><ul>b</ul></page>"), "page");
             Assert.Equal("page", root.Name);
-            Assert.Throws<Exception>(() => XmlHelper.GetRootNode(Doc("<?xml version=\"1.0\"?><page/>"), "page"));
+            Assert.Equal("page", XmlHelper.GetRootNode(Doc("<?xml version=\"1.0\"?><!-- c --><page/>"), "page").Name);
+            Assert.Throws<Exception>(() => XmlHelper.GetRootNode(Doc("<?xml version=\"1.0\"?><book/>"), "page"));
             Assert.Equal("b", XmlHelper.GetChildNode(root, "ul").InnerText);
             Assert.Null(XmlHelper.GetChildNode(root, "p"));
             Assert.Equal(2, XmlHelper.GetChildNodes(root, "ul").Count);
