@@ -18,103 +18,94 @@ namespace BrowserHelper
         /// </summary>
         public object Clone()
         {
-            object obj2 = Activator.CreateInstance(this.GetType());
-            // fis is indexed with the same counter as the loop over this.GetType().GetFields();
+            object copy = Activator.CreateInstance(this.GetType());
+            // copyFields is indexed with the same counter as the loop over this.GetType().GetFields();
             // both come from the same type, so position i names the same field in both arrays.
-            FieldInfo[] fis = obj2.GetType().GetFields();
+            FieldInfo[] copyFields = copy.GetType().GetFields();
             int i = 0;
-            foreach (FieldInfo fi in this.GetType().GetFields())
+            foreach (FieldInfo field in this.GetType().GetFields())
             {
                 // A field whose declared type implements ICloneable gets a clone of its value; any
                 // other field gets the same value, so reference-type fields end up shared with the
                 // source. A null value stays null.
-                Type ts = fi.FieldType.GetInterface("ICloneable", true);
-                if (ts != null)
+                if (field.FieldType.GetInterface("ICloneable", true) != null)
                 {
-                    ICloneable obj1 = (ICloneable)fi.GetValue(this);
-                    fis[i].SetValue(obj2, obj1 == null ? null : obj1.Clone());
+                    ICloneable value = (ICloneable)field.GetValue(this);
+                    copyFields[i].SetValue(copy, value == null ? null : value.Clone());
                 }
                 else
-                    fis[i].SetValue(obj2, fi.GetValue(this));
+                    copyFields[i].SetValue(copy, field.GetValue(this));
 
                 // Enumerable fields that are not null get a second pass over the value already
                 // assigned above. Because string implements both ICloneable and IEnumerable, a string
                 // field is handled here too, but it matches neither IList nor IDictionary, so nothing
                 // more happens to it.
-                ts = fi.FieldType.GetInterface("IEnumerable", true);
-                if (ts != null && fi.GetValue(this) != null)
+                if (field.FieldType.GetInterface("IEnumerable", true) != null && field.GetValue(this) != null)
                 {
-                    IEnumerable obj1 = (IEnumerable)fi.GetValue(this);
+                    IEnumerable source = (IEnumerable)field.GetValue(this);
 
                     // The list and dictionary checks use the declared field type, so a field
                     // declared as a plain IEnumerable is never walked even if it holds a list at
                     // runtime.
-                    Type ft = fis[i].FieldType.GetInterface("IList", true);
-                    Type fd = fis[i].FieldType.GetInterface("IDictionary", true);
+                    Type listType = copyFields[i].FieldType.GetInterface("IList", true);
+                    Type dictionaryType = copyFields[i].FieldType.GetInterface("IDictionary", true);
                     int cnt = 0;
-                    if (ft != null)
+                    if (listType != null)
                     {
                         // Elements are written into the collection that the first pass stored in
                         // the copy. If that was a cloned list, the writes replace its items in
                         // place; if it was the shared original, the copy first gets a new list of
                         // the same type holding the same items. A null element stays null.
-                        IList list = (IList)fis[i].GetValue(obj2);
-                        if (Object.ReferenceEquals(list, obj1))
+                        IList list = (IList)copyFields[i].GetValue(copy);
+                        if (Object.ReferenceEquals(list, source))
                         {
-                            list = (IList)Activator.CreateInstance(obj1.GetType());
-                            foreach (Object obj in obj1)
-                                list.Add(obj);
-                            fis[i].SetValue(obj2, list);
+                            list = (IList)Activator.CreateInstance(source.GetType());
+                            foreach (Object item in source)
+                                list.Add(item);
+                            copyFields[i].SetValue(copy, list);
                         }
-                        foreach (Object obj in obj1)
+                        foreach (Object item in source)
                         {
-                            ts = obj == null ? null : obj.GetType().GetInterface("ICloneable", true);
-                            if (ts != null)
+                            if (item != null && item.GetType().GetInterface("ICloneable", true) != null)
                             {
-                                ICloneable obj3 = (ICloneable)obj;
                                 // Only cloneable elements are replaced; the rest stay as in the
                                 // collection being written to. cnt advances for every element so
                                 // that the index lines up with the enumeration order of the
                                 // source.
-                                list[cnt] = obj3.Clone();
+                                list[cnt] = ((ICloneable)item).Clone();
                             }                           
 
                             cnt++;
                         }
                     }
-                    else if (fd != null)
+                    else if (dictionaryType != null)
                     {
                         // Only cloneable values are replaced, keyed by the source key. Keys are
                         // never cloned, and a null value stays null. A shared original is first
                         // copied into a new dictionary of the same type, as for lists. The source
                         // is walked as an IDictionary, so a generic dictionary yields
                         // DictionaryEntry too.
-                        IDictionary dtc = (IDictionary)fis[i].GetValue(obj2);
-                        if (Object.ReferenceEquals(dtc, obj1))
+                        IDictionary dictionary = (IDictionary)copyFields[i].GetValue(copy);
+                        if (Object.ReferenceEquals(dictionary, source))
                         {
-                            dtc = (IDictionary)Activator.CreateInstance(obj1.GetType());
-                            foreach (DictionaryEntry obj in (IDictionary)obj1)
-                                dtc.Add(obj.Key, obj.Value);
-                            fis[i].SetValue(obj2, dtc);
+                            dictionary = (IDictionary)Activator.CreateInstance(source.GetType());
+                            foreach (DictionaryEntry entry in (IDictionary)source)
+                                dictionary.Add(entry.Key, entry.Value);
+                            copyFields[i].SetValue(copy, dictionary);
                         }
-                        cnt = 0;
-                        foreach (DictionaryEntry obj in (IDictionary)obj1)
+                        foreach (DictionaryEntry entry in (IDictionary)source)
                         {
-                            ts = obj.Value == null ? null : obj.Value.GetType().GetInterface("ICloneable", true);
-                            if (ts != null)
+                            if (entry.Value != null && entry.Value.GetType().GetInterface("ICloneable", true) != null)
                             {
-                                ICloneable obj3 = (ICloneable)obj.Value;
-                                dtc[obj.Key] = obj3.Clone();
+                                dictionary[entry.Key] = ((ICloneable)entry.Value).Clone();
                             }
-                            
-                            cnt++;
                         }
                     }
                 }
                 i++;
             }
 
-            return obj2;
+            return copy;
         }
         #endregion
     }
