@@ -7,7 +7,7 @@ namespace BrowserHelper
 {
     public class UnorderedList : Element
     {
-        XmlNode uiNode = null;
+        XmlNode ulNode = null;
         bool _partOf = false;
         public UnorderedList(XmlNode node, Element parent): base(node, parent)
         {
@@ -16,7 +16,7 @@ namespace BrowserHelper
 
             accSelf();
 
-            this.uiNode = node;
+            this.ulNode = node;
         }
         /// <summary>
         /// When self is false, accSelf is not called here, so the caller has to apply the style.
@@ -29,22 +29,18 @@ namespace BrowserHelper
                 accSelf();
             }
             
-            this.uiNode = node;
+            this.ulNode = node;
 
             _partOf = partOf;
         }
         public override bool Draw(Graphics g)
         {
-            float x = CurrentX;
-            float y = CurrentY;
-            float rootX = x;
-            float rootY = y;
-
-            Pen pen = this.Pen;
+            float rootX = CurrentX;
+            float rootY = CurrentY;
 
             int i = 0;
-            int count = uiNode.ChildNodes.Count;
-            string rep = XmlHelper.GetAttText(uiNode, "rep") ?? "h";
+            int count = ulNode.ChildNodes.Count;
+            string rep = XmlHelper.GetAttText(ulNode, "rep") ?? "h";
             rep = rep.Trim().ToLower();
 
             // Items are placed side by side unless the "rep" attribute says otherwise. A missing
@@ -52,7 +48,7 @@ namespace BrowserHelper
             // and lower-cased, so " H " also means side by side.
             if (rep == "h")
             {
-                foreach (XmlNode tdNode in uiNode.ChildNodes)
+                foreach (XmlNode tdNode in ulNode.ChildNodes)
                 {
                     // Each item's position is worked out from its index among all child nodes, so
                     // text and comment nodes count toward First, Last and the count.
@@ -63,7 +59,7 @@ namespace BrowserHelper
             }
             else 
             {
-                foreach (XmlNode tdNode in uiNode.ChildNodes)
+                foreach (XmlNode tdNode in ulNode.ChildNodes)
                 {
                     SWDraw.Record record = this.Record(i, count);
                     rootY += DrawLI(g, this, rootX, rootY, tdNode, record, false);
@@ -80,15 +76,15 @@ namespace BrowserHelper
         /// is the item's styled width, for side-by-side layout. Otherwise it is the item's height
         /// plus the paragraph's auto height plus the top and bottom padding.
         /// </summary>
-        private float DrawLI(Graphics g, Element tr, float x, float y, XmlNode tdNode, SWDraw.Record Rd, bool getWidth)
+        private float DrawLI(Graphics g, Element tr, float x, float y, XmlNode tdNode, SWDraw.Record record, bool getWidth)
         {
             // The pen is cloned because its caps and the per-side widths and brushes are changed
             // for this item only, and the element's own pen must stay untouched. Square caps let
             // the edges meet at the corners.
-            Pen tmp = (Pen)tr.Pen.Clone();
-            tmp.StartCap = System.Drawing.Drawing2D.LineCap.Square;
-            tmp.EndCap = System.Drawing.Drawing2D.LineCap.Square;
-            SWDraw.Pens pens = new SWDraw.Pens(tmp);
+            Pen itemPen = (Pen)tr.Pen.Clone();
+            itemPen.StartCap = System.Drawing.Drawing2D.LineCap.Square;
+            itemPen.EndCap = System.Drawing.Drawing2D.LineCap.Square;
+            SWDraw.Pens pens = new SWDraw.Pens(itemPen);
 
             Element td = new Element(tdNode, tr);
             td.CurrentX = x;
@@ -117,7 +113,7 @@ namespace BrowserHelper
             // The inner edge uses the general border, border color and border style of the list,
             // not its right-side values. This lets the outer box keep its own right edge while
             // separators between items follow the shared border.
-            if (Rd == SWDraw.Record.First)
+            if (record == SWDraw.Record.First)
             {
                 td.Style.Add(string.Format("border-top-width:{0};border-top-color:{1};border-top-style:{2};",
                    tr.Style.GetValue(StyleType.border_top_width),
@@ -139,7 +135,7 @@ namespace BrowserHelper
                  tr.Style.GetValue(StyleType.border_color),
                   tr.Style.GetValue(StyleType.border_style)));
             }
-            else if (Rd == SWDraw.Record.Last)
+            else if (record == SWDraw.Record.Last)
             {
                 td.Style.Add(string.Format("border-top-width:{0};border-top-color:{1};border-top-style:{2};",
                   tr.Style.GetValue(StyleType.border_top_width),
@@ -161,7 +157,7 @@ namespace BrowserHelper
                   tr.Style.GetValue(StyleType.border_color),
                    tr.Style.GetValue(StyleType.border_style)));
             }
-            else if (Rd == SWDraw.Record.Middle)
+            else if (record == SWDraw.Record.Middle)
             {
                 td.Style.Add(string.Format("border-top-width:{0};border-top-color:{1};border-top-style:{2};",
                   tr.Style.GetValue(StyleType.border_top_width),
@@ -302,7 +298,7 @@ namespace BrowserHelper
             }
             x = x + td.X;
             y = y + td.Y;
-            tmp.Dispose();
+            itemPen.Dispose();
 
             if (getWidth) return width;
 
@@ -317,9 +313,9 @@ namespace BrowserHelper
             // padding to it. Zero or less uses the element's own region.
             if (autoHeight > 0)
             {
-                RectangleF tmpReg = td.OriginalRegion;
-                tmpReg = new RectangleF(tmpReg.X, tmpReg.Y, tmpReg.Width, autoHeight);
-                SWDraw.Table.TD(g, pens, tmpReg, brush);
+                RectangleF region = td.OriginalRegion;
+                region = new RectangleF(region.X, region.Y, region.Width, autoHeight);
+                SWDraw.Table.TD(g, pens, region, brush);
             }
             else
             {
