@@ -74,7 +74,7 @@ namespace BrowserHelper
 
         public Font Font
         {
-            get { return new Font(Style.font_family, (float)Style.font_size, Style.font_style); }
+            get { return new Font(Style.font_family, Style.font_size, Style.font_style); }
         }
 
         /// <summary>

@@ -34,7 +34,7 @@ namespace BrowserHelper
 		/// <returns>始终返回false</returns>
 		public bool Draw(Graphics g, Margins m, bool originAtMargins)
 		{
-			Font font = new Font(this.Style.font_family, (float)this.Style.font_size, this.Style.font_style);
+			Font font = new Font(this.Style.font_family, this.Style.font_size, this.Style.font_style);
 			Brush oBrush = new SolidBrush(this.Style.color);
 			StringFormat format = new StringFormat();
 			
@@ -76,8 +76,8 @@ namespace BrowserHelper
                 else
                 {
                     rectangle = new RectangleF(
-						0 + m.Left, 
-						0 + m.Top, 
+						m.Left, 
+						m.Top, 
 						this.Style.width , 
 						this.Style.height);
                 }
@@ -95,7 +95,7 @@ namespace BrowserHelper
                 }
                 else
                 {
-                    rectangle = new RectangleF(0 + m.Left, 0 + m.Top, m.Width, m.Height);
+                    rectangle = new RectangleF(m.Left, m.Top, m.Width, m.Height);
                 }
 
 				g.DrawString(string.Format(pageno.InnerText, _pageIndex, _pages), font, oBrush, rectangle, format);
