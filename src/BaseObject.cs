@@ -181,15 +181,15 @@ namespace BrowserHelper
         /// <returns>子节点是否存在</returns>
         public static bool isChildNode(System.Xml.XmlNode xn, string name)
         {
-            bool isAtt = false;
+            bool isChild = false;
             foreach (System.Xml.XmlNode cxn in xn.ChildNodes)
             {
                 // Matching follows the same rule as HasAttribute: child names are lowered and
                 // trimmed, and name must already be lower case.
                 if (cxn.Name.ToLower().Trim() == name)
-                    isAtt = true;
+                    isChild = true;
             }
-            return isAtt;
+            return isChild;
         }
 
         /// <summary>
